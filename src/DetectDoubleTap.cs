@@ -15,7 +15,10 @@ public class DetectDoubleTap : MonoBehaviour {
 
             touch = Input.GetTouch(0);
 
-            // Lifting the finger resets the timer, so only an unbroken hold counts.
+            // A short touch that ends is a tap, counted by singleOrDouble; lifting the finger resets
+            // the timer, so a hold counts only while unbroken.
+            if (touch.phase == TouchPhase.Ended && touchDuration < 0.2f)
+                StartCoroutine("singleOrDouble");
             if (touch.phase == TouchPhase.Ended)
                 touchDuration = 0.0f;
 

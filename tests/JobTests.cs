@@ -73,4 +73,20 @@ public class JobTests {
         scene.Run(1.6f);
         Assert.Equal(1, Screenshots());
     }
+
+    [Fact]
+    public void DoubleTapSavesOneScreenshotAndASingleTapNone () {
+        Tap();
+        scene.Run(0.4f);
+        Assert.Equal(0, Screenshots());
+        Tap();
+        Tap();
+        scene.Run(0.4f);
+        Assert.Equal(1, Screenshots());
+    }
+
+    void Tap () {
+        scene.Finger(true);
+        scene.Finger(false);
+    }
 }
