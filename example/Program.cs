@@ -1,5 +1,4 @@
-// The Unity editor's part: builds the scene, runs its first frame, then one command a line from
-// standard input (see README.md), in frames of 1/60 s.
+// The Unity editor's part: builds and runs the scene, one typed command a line (see README.md).
 using System;
 using UnityEngine;
 using Vuforia;

@@ -1,5 +1,4 @@
-// The scene that the scripts expect, built as the Unity editor would load it (engine scenes are
-// not written as files), and the host's input: frames, touches and button clicks.
+// The scene that the scripts expect, as the Unity editor would load it, and the host's input.
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -54,14 +53,13 @@ public class StatueScene {
         }
     }
 
-    // A finger goes down or comes up, and that frame runs.
     public void Finger (bool down) {
         if (down) Input.touches.Add(new Touch { phase = TouchPhase.Began });
         else Input.touches[0] = new Touch { phase = TouchPhase.Ended };
         Run(1f / 60);
     }
 
-    // A click reaches the button's handler only while the button is interactable.
+    // As Unity's UI does, a click reaches the handler only while the button is interactable.
     public void Press () {
         if (button.interactable) button.GetComponent<ButtonScripts>().CallButtonPressed();
         else Debug.Log("Button is not interactable");

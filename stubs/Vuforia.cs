@@ -1,5 +1,4 @@
-// Stand-in for the Vuforia tracker, which can't run here: the target's status is reported
-// through OnTrackerUpdate, which calls each registered handler.
+// Stand-in for the Vuforia tracker: OnTrackerUpdate reports a status to each registered handler.
 using System.Collections.Generic;
 using UnityEngine;
 
