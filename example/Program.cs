@@ -25,13 +25,11 @@ while ((line = Console.ReadLine()) != null) {
             case "show":
                 foreach (Transform child in scene.target.transform) {
                     Animator animator = child.GetComponent<Animator>();
-                    Console.WriteLine(child.name + ": " + (child.gameObject.activeSelf ? "active" : "inactive")
-                        + ", renderer " + (child.GetComponent<Renderer>().enabled ? "on" : "off")
-                        + (animator ? ", animator " + animator.state : ", facing " + child.forward));
+                    Console.WriteLine(child.name + ": active " + child.gameObject.activeSelf + ", renderer "
+                        + child.GetComponent<Renderer>().enabled + (animator ? ", " + animator.state : ", facing " + child.forward));
                 }
                 Console.WriteLine("Button interactable: " + scene.button.interactable);
                 break;
-            case "": break;
             default: Console.WriteLine("Commands: touch, release, wait SECONDS, press, track STATUS, camera X Y Z, show"); break;
         }
     } catch (Exception e) {

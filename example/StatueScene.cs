@@ -1,4 +1,4 @@
-// The scene that the scripts expect, as the Unity editor would load it, and the host's input.
+// The scene that the scripts expect, and the host's input.
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -59,7 +59,7 @@ public class StatueScene {
         Run(1f / 60);
     }
 
-    // As Unity's UI does, a click reaches the handler only while the button is interactable.
+    // Unity's UI passes a click on only while the button is interactable.
     public void Press () {
         if (button.interactable) button.GetComponent<ButtonScripts>().CallButtonPressed();
         else Debug.Log("Button is not interactable");

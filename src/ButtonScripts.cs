@@ -8,6 +8,9 @@ public class ButtonScripts : MonoBehaviour {
 
     int buttonState = 0;
 
+    // Tracking and a running transition both gate the button
+    public bool targetTracked, inTransition;
+
     // Use this for initialization
     void Start () {
         Debug.Log("ButtonState: " + buttonState);
@@ -64,6 +67,7 @@ public class ButtonScripts : MonoBehaviour {
     /// </summary>
     IEnumerator PlayStatueAppear(GameObject objectToAppear, GameObject objectToDisappear = null) {
         // Disable Button interactability
+        inTransition = true;
         this.GetComponent<Button>().interactable = false;
 
         // Enable & play objectToAppear
@@ -89,8 +93,9 @@ public class ButtonScripts : MonoBehaviour {
             objectToDisappear.SetActive(false);
         }
         
-        // Enable Button interactability
-        this.GetComponent<Button>().interactable = true;
+        // Enable Button interactability while tracked
+        inTransition = false;
+        this.GetComponent<Button>().interactable = targetTracked;
     }
 
     /// <summary>
@@ -99,6 +104,7 @@ public class ButtonScripts : MonoBehaviour {
     /// </summary>
     IEnumerator DisableGameObject(float seconds, GameObject[] objectsToDisable, GameObject[] objectsToEnable) {
         // Disable Button interactability
+        inTransition = true;
         this.GetComponent<Button>().interactable = false;
 
         // Wait for X seconds
@@ -114,7 +120,8 @@ public class ButtonScripts : MonoBehaviour {
             objectInArray.SetActive(true);
         }
 
-        // Enable Button interactability
-        this.GetComponent<Button>().interactable = true;
+        // Enable Button interactability while tracked
+        inTransition = false;
+        this.GetComponent<Button>().interactable = targetTracked;
     }
 }

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine and its UI button: the members that the scripts call, and a small
-// player loop. There is no renderer.
+// Stand-in for the Unity engine and its UI button, with a small player loop and no renderer.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -195,8 +194,7 @@ namespace UnityEngine {
         public static void CaptureScreenshot (string filename) { File.WriteAllBytes(filename, new byte[0]); }
     }
 
-    // Start once before the first Update of each enabled script on an active object, then Update,
-    // then the coroutines; a touch that Began is Stationary the next frame, one that Ended is gone.
+    // Start once, then Update, then coroutines; a touch that Began is Stationary the next frame.
     public static class PlayerLoop {
         public static void NewScene () {
             GameObject.all.Clear();

@@ -1,4 +1,4 @@
-// Stand-in for the Vuforia tracker: OnTrackerUpdate reports a status to each registered handler.
+// Stand-in for the Vuforia tracker: OnTrackerUpdate calls the handlers.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -3,7 +3,7 @@ using UnityEngine;
 using Vuforia;
 using Xunit;
 
-// The scene and the working folder are the process's own, so these tests stay in one class.
+// One class, as the scene and the working folder are the process's own.
 public class JobTests {
     StatueScene scene = new StatueScene();
 
@@ -26,6 +26,7 @@ public class JobTests {
 
     [Fact]
     public void ButtonStepsThroughTheHiddenVariantsWithFiveSecondTransitions () {
+        scene.trackable.OnTrackerUpdate(TrackableBehaviour.Status.TRACKED);
         Assert.All(scene.variants, v => Assert.False(v.activeSelf));
         for (int i = 0; i < 3; i++) {
             scene.Press();
@@ -53,9 +54,16 @@ public class JobTests {
         AssertShown(false);
         scene.trackable.OnTrackerUpdate(found);
         AssertShown(true);
+        // And during a transition
+        scene.Press();
+        scene.trackable.OnTrackerUpdate(found);
+        Assert.False(scene.button.interactable);
+        scene.trackable.OnTrackerUpdate(TrackableBehaviour.Status.NOT_FOUND);
+        scene.Run(5.1f);
+        AssertShown(false);
     }
 
-    // The variants are inactive after the first frame, so this covers inactive children too.
+    // The variants are inactive, so inactive children count too.
     void AssertShown (bool shown) {
         Assert.All(scene.target.GetComponentsInChildren<Renderer>(true), r => Assert.Equal(shown, r.enabled));
         Assert.All(scene.target.GetComponentsInChildren<Collider>(true), c => Assert.Equal(shown, c.enabled));

@@ -75,8 +75,10 @@ namespace Vuforia {
             }
 
             if (uiButton != null) {
-                // Button presses are only possible while the target is visible.
-                uiButton.interactable = true;
+                // Button presses are only possible while the target is visible and no transition runs.
+                ButtonScripts buttonScripts = uiButton.GetComponent<ButtonScripts>();
+                buttonScripts.targetTracked = true;
+                uiButton.interactable = !buttonScripts.inTransition;
             }            
 
             // Reached only through the handler registered in Start, so mTrackableBehaviour is set
@@ -101,6 +103,7 @@ namespace Vuforia {
 
             if (uiButton != null) {
                 // Losing the target blocks presses until it is found again.
+                uiButton.GetComponent<ButtonScripts>().targetTracked = false;
                 uiButton.interactable = false;
             }
 
