@@ -23,8 +23,8 @@ public class ButtonScripts : MonoBehaviour {
         }
 
         // List all child objects of sourceImage
-        foreach (var values in objectDictionary.Keys) {
-            Debug.Log(values);
+        foreach (var childName in objectDictionary.Keys) {
+            Debug.Log(childName);
         }
 
         // Disable all model variants
